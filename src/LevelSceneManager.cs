@@ -34,7 +34,7 @@ public class LevelSceneManager : GARLAVIOTankBase
         {
             Instantiate(spawner, Vector3.zero, Quaternion.identity);
             Instantiate(baseObj, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity);
-            BaseBrick = Instantiate(baseBrick, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity);
+            BaseBrick = Instantiate(baseBrick, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity).gameObject;
             Instantiate(levelManager, Vector3.zero, Quaternion.identity);
         }       
 
@@ -53,14 +53,14 @@ public class LevelSceneManager : GARLAVIOTankBase
     {
         // Destroying a null reference is a no-op, so this also runs when no brick walls exist.
         Destroy(BaseBrick);
-        BaseRock = Instantiate(baseRock, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity);
+        BaseRock = Instantiate(baseRock, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity).gameObject;
 
         // When stopped early, the walls are not restored here; the caller has already destroyed
         // them.
         yield return new WaitForSeconds(waitTime);
         Destroy(BaseRock);
 
-        BaseBrick = Instantiate(baseBrick, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity);
+        BaseBrick = Instantiate(baseBrick, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity).gameObject;
     }
 
     private IEnumerator DestroyBase(float waitTime)
@@ -71,7 +71,7 @@ public class LevelSceneManager : GARLAVIOTankBase
 
         yield return new WaitForSeconds(waitTime);
 
-        BaseBrick = Instantiate(baseBrick, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity);
+        BaseBrick = Instantiate(baseBrick, new Vector3(2.0f, -6.5f, 0f), Quaternion.identity).gameObject;
     }
 
     private void Strong()

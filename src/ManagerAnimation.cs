@@ -49,6 +49,10 @@ public class ManagerAnimation {
     yield return new WaitForSeconds(1f);
     if(!isCallBack)
     {
+      if (a1 != null)
+        a1.gameObject.SetActive(false);
+      if (a2 != null)
+        a2.gameObject.SetActive(false);
     }
   }
 

@@ -98,10 +98,10 @@ public class NameTitleCustomMap : MonoBehaviour {
 			});
 		}
 		else if(currentScene.name == "CustomMap") {
+			ListCusomMap.KeyMap = transform.GetComponent<IdSelectMap>().IdPopup;
 			Animator footer = GameObject.Find("FooterCustomSelect").GetComponent<Animator>();
 			GameObject.Find("Canvas").GetComponent<MenuManagerFooter>().OnClickButton(footer);
 			GameObject.Find("CustomSelect").GetComponent<AskToDelMapCustom>().DrawMaptoEdit();
-			ListCusomMap.KeyMap = transform.GetComponent<IdSelectMap>().IdPopup;
 		}
 	}
 

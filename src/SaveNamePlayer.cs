@@ -9,10 +9,10 @@ public class SaveNamePlayer : MonoBehaviour {
 	[SerializeField]private GameObject popupSetName;
 	[SerializeField]private Text namePlayer1;
 	void Start () {
-		// Both branches hide the popup, so the IsFirst key does not change what is shown here.
+		// The name popup shows until a first name has been saved.
 		if (!PlayerPrefs.HasKey("IsFirst"))
 		{
-			popupSetName.SetActive(false);
+			popupSetName.SetActive(true);
 		}
 		else
 		{

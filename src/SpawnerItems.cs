@@ -34,7 +34,7 @@ public class SpawnerItems : GARLAVIOTankBase
         int y = _rnd.Next(-4, 4);
         // Throws if Items is empty.
         int index = _rnd.Next(0, Items.Length);
-        Item = Instantiate(Items[index], new Vector3(x, y, 0f), Quaternion.identity);
+        Item = Instantiate(Items[index], new Vector3(x, y, 0f), Quaternion.identity).gameObject;
         
     }
 }

@@ -38,7 +38,7 @@ public class SpawnerTank : GARLAVIOTankBase
     /// </summary>
     List<int> lNumbersTankWithLevel = new List<int>() { 3, 3, 2, 2 };
     System.Random rd = new System.Random();
-    int sumEnemy, sumEff, numberTankEnemy;
+    int sumEnemy, sumEff, numberTankEnemy, sumDestroyed;
 
     void Start()
     {
@@ -157,6 +157,11 @@ public class SpawnerTank : GARLAVIOTankBase
             }
 
             iCountTank--;
+            // The level is won when the last of its enemies is destroyed.
+            if (++sumDestroyed == numberTankEnemy)
+            {
+                GameData.Instate.Victory();
+            }
             // Polling restarts only when three or more tanks remain.
             if (iCountTank < 3) 
             {

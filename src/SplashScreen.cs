@@ -18,5 +18,6 @@ public class SplashScreen : MonoBehaviour
     {
         // WaitForSeconds uses scaled time, so with Time.timeScale at 0 this wait never finishes.
         yield return new WaitForSeconds(DelaySeconds);
+        SceneManager.LoadScene(SceneName);
     }
 }
