@@ -10,8 +10,6 @@ public class tk2dTextMesh : MonoBehaviour
     public string text = "";
     public tk2dFontData font;
     public int SortingOrder;
-    internal string committed = "";
-
-    /// <summary>Shows the text set since the last commit.</summary>
-    public void Commit() { committed = text; }
+    /// <summary>No mesh to rebuild here: the text is shown as it is.</summary>
+    public void Commit() { }
 }
