@@ -39,7 +39,9 @@ public static class Scenes
             typeof(LoadSceneCustomMap), typeof(OnClickMapPlayer));
         canvas.gameObject.AddComponent<ActiveCanvas>().Wire(new { eventSystem = eventSystem.transform });
         canvas.GetComponent<LoadSceneCustomMap>().Wire(new { eventSystem = eventSystem.transform });
-        foreach (string name in new[] { "FooterSetting", "FooterHomeScreen", "TitleHomeScreen", "HelpPop", "FooterMissionSelect", "FooterMultiplay", "FooterCustomSelect", "ShopBG" })
+        Panel("FooterSetting", canvas).gameObject.AddComponent<ManageFooter>();
+        Ui("BtnCampaign", canvas, typeof(Button), typeof(EffectLight));
+        foreach (string name in new[] { "FooterHomeScreen", "TitleHomeScreen", "HelpPop", "FooterMissionSelect", "FooterMultiplay", "FooterCustomSelect", "ShopBG" })
             Panel(name, canvas);
 
         Transform setting = Panel("SettingPop", canvas);
@@ -131,7 +133,7 @@ public static class Scenes
     {
         Transform ask = Ui("CustomSelect", canvas);
         Transform popup = Ui("AskPopup", ask);
-        Label("Popup/Content", popup, "");
+        Label("Content", Ui("Popup", popup), "");
         popup.gameObject.SetActive(false);
         return ask.gameObject.AddComponent<AskToDelMapCustom>().Wire(new { popup = popup.gameObject, drawMap });
     }

@@ -31,7 +31,7 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        private static RewardBasedVideoAd instance;
+        internal static RewardBasedVideoAd instance;
         internal AdRequest request;
         private bool loaded;
 
