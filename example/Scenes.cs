@@ -51,6 +51,7 @@ public static class Scenes
             BtnMusic = Ui("BtnMusic", setting, typeof(Button)).gameObject, BtnShake = Ui("BtnShake", setting, typeof(Button)).gameObject,
         });
         Transform namePopup = Ui("PopupSetName", canvas);
+        Label("Message", namePopup, "ENTER YOUR NAME");
         setting.gameObject.AddComponent<SaveNamePlayer>().Wire(new
         {
             name = Label("InputName", setting, ""), getName = Label("Name", setting, ""),

@@ -162,11 +162,6 @@ public class SpawnerTank : GARLAVIOTankBase
             {
                 GameData.Instate.Victory();
             }
-            // The level is won when the last of its enemies is destroyed.
-            if (++sumDestroyed == numberTankEnemy)
-            {
-                GameData.Instate.Victory();
-            }
             // Polling restarts only when three or more tanks remain.
             if (iCountTank < 3) 
             {

@@ -96,21 +96,24 @@ public class LevelTests : GameTest
         Assert.NotSame(interstitial, Get(AdmobManager.Instance, "interstitial"));
     }
 
-    /// <summary>Destroys the enemies as they come until the level is won.</summary>
-    static void WinLevel()
+    /// <summary>Destroys the enemies one at a time until the level is won; returns how many.</summary>
+    static int WinLevel()
     {
+        int destroyed = 0;
         for (int i = 0; i < 60 && !(bool)Get(Hud, "isVictory"); i++)
         {
-            foreach (Enemy enemy in Enemies) Object.Destroy(enemy.gameObject);
+            if (Enemies.Length > 0) Object.Destroy(Enemies[0].gameObject);
+            destroyed += Enemies.Length > 0 ? 1 : 0;
             WaitLong(1);
         }
+        return destroyed;
     }
 
     [Fact]
     public void VictoryWhenTheLastEnemyIsGoneThenNextLevelReplayAndHome()
     {
         PlayLevel(1);
-        WinLevel();
+        Assert.Equal(5, WinLevel());
         Assert.True((bool)Get(Hud, "isVictory"));
         Assert.NotEqual(0, GameObject.Find("HUD/PopupVictory").transform.position.y, 1);
         WaitLong(7);
