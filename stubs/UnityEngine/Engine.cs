@@ -21,17 +21,10 @@ namespace UnityEngine
         internal static int step, loading;
         internal static string pendingScene;
 
-        /// <summary>Exceptions the scripts threw, logged as the engine logs them and kept for the host.</summary>
-        public static readonly List<Exception> Errors = new List<Exception>();
-
         /// <summary>Set by Application.Quit: the host ends.</summary>
         public static bool QuitRequested { get; internal set; }
 
-        internal static void Report(Exception e)
-        {
-            Errors.Add(e);
-            Debug.LogError(e);
-        }
+        internal static void Report(Exception e) { Debug.LogError(e); }
 
         /// <summary>Runs one frame of <paramref name="seconds"/>: input, Start, Update, tweens, timers, coroutines, end of frame, destroys, a pending scene load.</summary>
         public static void RunFrame(float seconds)
@@ -95,7 +88,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
             coroutines.Clear();
             pendingScene = null;
-            Errors.Clear();
             QuitRequested = false;
             Networking.NetworkServer.active = false;
             Time.time = 0;
