@@ -26,7 +26,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return Alive(o); }
         private static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
-        public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 
@@ -63,7 +62,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name, params Type[] components)
         {
