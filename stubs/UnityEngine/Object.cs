@@ -26,7 +26,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return Alive(o); }
         private static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
