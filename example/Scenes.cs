@@ -47,7 +47,7 @@ public static class Scenes
         Transform setting = Panel("SettingPop", canvas);
         setting.gameObject.AddComponent<AnimationInSetting>().Wire(new
         {
-            Music = Ui("Music", setting).gameObject, Shake = Ui("Shake", setting).gameObject,
+            Music = Label("Music", setting, "MUSIC").gameObject, Shake = Label("Shake", setting, "SHAKE").gameObject,
             BtnMusic = Ui("BtnMusic", setting, typeof(Button)).gameObject, BtnShake = Ui("BtnShake", setting, typeof(Button)).gameObject,
         });
         Transform namePopup = Ui("PopupSetName", canvas);
@@ -99,7 +99,7 @@ public static class Scenes
                 {
                     itemLock = Ui("Lock", button, typeof(Image)).gameObject, imageUnlock = Ui("Icon", button, typeof(Image)).gameObject,
                     textLevel = Label("Number", button, "").gameObject,
-                    star = new[] { Ui("Star1", button).gameObject, Ui("Star2", button).gameObject, Ui("Star3", button).gameObject },
+                    star = new[] { Ui("Star1", button, typeof(Image)).gameObject, Ui("Star2", button, typeof(Image)).gameObject, Ui("Star3", button, typeof(Image)).gameObject },
                 }));
             }
             pages.Add(page.gameObject.AddComponent<PageButtonManager>().Wire(new { buttonsList = buttons }));
@@ -159,7 +159,7 @@ public static class Scenes
         NetworkIdentity spawner = Prefab("Spawner");
         spawner.gameObject.AddComponent<SpawnerTank>().Wire(new
         {
-            enemy = enemies, Prefab = Go("HudTank", prefabs), FX = Prefab("SpawnEffect"),
+            enemy = enemies, Prefab = Go("HudTank", prefabs, typeof(tk2dSprite)), FX = Prefab("SpawnEffect"),
             PointHuD = Enumerable.Range(0, 10).Select(i => Go("Hud" + i, spawner.transform)).ToArray(),
             spawnPoints = new[] { -6f, 0f, 6f }.Select(x => { var p = Go("SpawnPoint", spawner.transform).transform; p.localPosition = new Vector3(x, 6, 0); return p; }).ToArray(),
         });
@@ -173,7 +173,7 @@ public static class Scenes
         joystick.GetComponent<BoxCollider>().size = keyPad.GetComponent<BoxCollider>().size = new Vector3(3, 3, 1);
         GameObject basePart = Go("Base", joystick.transform, typeof(tk2dSprite));
         joystick.AddComponent<VCAnalogJoystick2dToolKit>().Wire(new { basePart, movingPart = Go("Stick", basePart.transform, typeof(tk2dSprite)) });
-        keyPad.AddComponent<VCSuiteTest>().cubeContainer = Go("Cube", keyPad.transform);
+        keyPad.AddComponent<VCSuiteTest>().cubeContainer = Go("Cube", keyPad.transform, typeof(tk2dSprite));
         GameObject shoot = Go("BtnShoot", null, typeof(BoxCollider));
         shoot.transform.position = new Vector3(6, -3, 0);
         shoot.AddComponent<VCButton2dToolKit>().Wire(new { upStateObject = Go("Up", shoot.transform, typeof(tk2dSprite)), pressedStateObject = Go("Pressed", shoot.transform, typeof(tk2dSprite)) });
@@ -187,15 +187,17 @@ public static class Scenes
 
         Transform hud = Go("HUD", null).transform;
         tk2dTextMesh Mesh(string name) => Go(name, hud, typeof(tk2dTextMesh)).GetComponent<tk2dTextMesh>();
-        GameObject Popup(string name) { var p = Go(name, hud, typeof(tk2dTextMesh)); p.GetComponent<tk2dTextMesh>().text = name; p.transform.position = new Vector3(0, 20, 0); return p; }
+        GameObject Sign(string name, Transform parent, string text) { var s = Go(name, parent, typeof(tk2dTextMesh)); s.GetComponent<tk2dTextMesh>().text = text; return s; }
+        GameObject Popup(string name) { var p = Sign(name, hud, name); p.transform.position = new Vector3(0, 20, 0); return p; }
         Go("Title", hud, typeof(TextMeshCustom)).GetComponent<tk2dTextMesh>().text = "STAGE";
         GameObject pause = Popup("PopupPause");
+        pause.transform.position = Vector3.zero;
         pause.SetActive(false);
         GameObject victory = Popup("PopupVictory");
         Go("UiManager", null).AddComponent<UiManager>().Wire(new
         {
             PopupPause = pause, PopupUI = Popup("PopupUI"), PopupGameOver = Popup("PopupGameOver"), PopupVictory = victory,
-            ButtonNext = Go("ButtonNext", victory.transform), lbLevel = Go("LabelLevel", hud), btnControl = joystick, btnShoot = shoot,
+            ButtonNext = Sign("ButtonNext", victory.transform, "NEXT"), lbLevel = Sign("LabelLevel", hud, "LEVEL"), btnControl = joystick, btnShoot = shoot,
             txtSumTank = Mesh("SumTank"), txtSumScore = Mesh("SumScore"), txtCoin = Mesh("Coin"), txtCountItemStun = Mesh("Stun"),
             txtCountItemBomb = Mesh("Bomb"), txtCountItemStrong = Mesh("Strong"), txtCountItemArmor = Mesh("Armor"),
             txtLevelCurrent = Mesh("Level"), txtStage = Mesh("Stage"), txtCountLife = Mesh("Life"), txtSeconds = Mesh("Seconds"),
@@ -204,7 +206,7 @@ public static class Scenes
         Curtain(hud);
         Go("MasterAudio", null).AddComponent<DarkTonic.MasterAudio.MasterAudio>();
         Go("ChangedScene", null).AddComponent<ChangedScene>();
-        Go("Player", null, typeof(Collider2D)).tag = "Player";
+        Go("Player", null, typeof(Collider2D), typeof(NetworkIdentity)).tag = "Player";
     }
 
     static void CustomMap()
@@ -215,7 +217,7 @@ public static class Scenes
         CustomMapList(list);
         GameObject drawMap = Go("DrawMap", null);
         drawMap.AddComponent<StateClickOpenList>().Wire(new { listCustomMap = list.gameObject });
-        var tiles = new[] { "Brick", "Rock", "Water", "Tree" }.Select(t => Go(t, Prefabs())).ToArray();
+        var tiles = new[] { "Brick", "Rock", "Water", "Tree" }.Select(t => Go(t, Prefabs(), typeof(tk2dSprite))).ToArray();
         AskToDelete(canvas, drawMap.AddComponent<DrawMap>().Wire(new { board = Go("Board", drawMap.transform).transform, tiles }));
         Curtain(canvas);
     }

@@ -1,8 +1,9 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), an ad service: answers without a network.
-// A load succeeds at once and raises OnAdLoaded; Show of a loaded ad raises (rewarded: OnAdRewarded, then)
-// OnAdClosed and leaves it unloaded.
+// A load prints the request with its extras ("ad request npa=1"), succeeds at once and raises OnAdLoaded;
+// Show of a loaded ad raises (rewarded: OnAdRewarded, then) OnAdClosed and leaves it unloaded.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GoogleMobileAds.Api
 {
@@ -27,6 +28,8 @@ namespace GoogleMobileAds.Api
             public Builder AddExtra(string key, string value) { extras[key] = value; return this; }
             public AdRequest Build() { return new AdRequest { Extras = new Dictionary<string, string>(extras) }; }
         }
+
+        internal void Print() { UnityEngine.Debug.Log(string.Join(" ", Extras.Select(e => e.Key + "=" + e.Value).Prepend("ad request"))); }
     }
 
     public class RewardBasedVideoAd
@@ -44,6 +47,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.request = request;
+            request.Print();
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -73,6 +77,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             this.request = request;
+            request.Print();
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }

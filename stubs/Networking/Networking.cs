@@ -118,7 +118,8 @@ namespace UnityEngine.Experimental.Networking
         {
             internal readonly System.Threading.Tasks.Task<string> task;
             internal Request(System.Threading.Tasks.Task<string> task) { this.task = task; }
-            public override bool isDone { get { return task.IsCompleted; } }
+            /// <summary>While the request is in flight, each frame waits for it up to the frame's real duration, as on a device.</summary>
+            public override bool isDone { get { return task.IsCompleted || System.Threading.Tasks.Task.WhenAny(task).Wait(TimeSpan.FromSeconds(Time.unscaledDeltaTime)); } }
         }
     }
 
