@@ -28,6 +28,7 @@ public class MultiplayerManager : NetworkLobbyManager {
 
 	void StartGameScene() {
 		if (NetworkServer.active) {
+			GameData.Instate.Life = 3;
 			ServerChangeScene(playScene);
 		}
 	}

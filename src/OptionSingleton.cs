@@ -36,10 +36,11 @@ public class OptionSingleton {
 	}
 
 	/// <summary>
-	/// The server loads the level scene again, unpaused.
+	/// The server loads the level scene again, unpaused, with three lives.
 	/// </summary>
 	public void Replay() {
 		pause = false;
+		GameData.Instate.Life = 3;
 		NetworkManager.singleton.ServerChangeScene(SceneManager.GetActiveScene().name);
 	}
 }

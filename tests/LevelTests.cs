@@ -181,6 +181,9 @@ public class LevelTests : GameTest
         Enemies[0].CallRpcBombPlayer();
         Wait(0.1f);
         Assert.Equal(UiManager.State.GAME_OVER, Hud.CurrentState);
+        Hud.RePlay();
+        Wait(0.1f);
+        Assert.Equal("X3", Text("HUD/Life"));
     }
 
     [Fact]
