@@ -122,10 +122,14 @@ public class AdmobManager : MonoBehaviour
     public void ShowRewardVideo()
     {
         CLog.Log(this, "Try to show Reward");
-        // When nothing is loaded this does nothing and starts no reload.
+        // When nothing is loaded, for example after a failed load, this asks for a new one instead.
         if (IsRewardLoaded())
         {
             rewardBasedVideo.Show();
+        }
+        else
+        {
+            RequestRewardBasedVideo();
         }
       
     }

@@ -37,5 +37,6 @@ class GdprManager : MonoBehaviour
 
             PlayerPrefs2.SetBool("eea", eea);
         }
+        www.Dispose();
     }
 }

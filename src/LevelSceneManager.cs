@@ -85,6 +85,10 @@ public class LevelSceneManager : GARLAVIOTankBase
         {
             StopCoroutine(coroutineWaitShovel);
         }
+        if (coroutineDestroyBase != null)
+        {
+            StopCoroutine(coroutineDestroyBase);
+        }
         // Calling again restarts the ten seconds rather than stacking timers.
         coroutineWaitShovel = StartCoroutine(WaitShovel(10.0f));
     }
@@ -94,6 +98,10 @@ public class LevelSceneManager : GARLAVIOTankBase
         if (coroutineDestroyBase != null)
         {
             StopCoroutine(coroutineDestroyBase);
+        }
+        if (coroutineWaitShovel != null)
+        {
+            StopCoroutine(coroutineWaitShovel);
         }
         coroutineDestroyBase = StartCoroutine(DestroyBase(10.0f));
     }    

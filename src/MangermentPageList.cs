@@ -113,7 +113,7 @@ public class MangermentPageList : MonoBehaviour {
         float positionY ;
         
         positionX = pageList[i].transform.position.x + (distanceBetweenList * 3) ;
-        positionY = 0;
+        positionY = pageList[i].transform.position.y;
         
         pageList[i].transform.position = new Vector3(positionX,positionY , 0);
         pageList[i].NumberPage += 3;
@@ -141,14 +141,14 @@ public class MangermentPageList : MonoBehaviour {
   }
 
   /// <summary>
-  /// Next is off on the last page and previous is off on the first. The first check wins, so a
-  /// one-page category keeps next enabled.
+  /// Next is off on the last page and previous is off on the first, so a one-page category has
+  /// both off.
   /// </summary>
   private void EnableButtonChangePage()
   {
     if (CategoryMangerment.CurrentCategory.CurrentPage == 0)
     {
-      movementListPage.btnNext.interactable = true;
+      movementListPage.btnNext.interactable = CategoryMangerment.CurrentCategory.NumberPage > 1;
       movementListPage.btnPrevious.interactable = false;
     }
     else if (CategoryMangerment.CurrentCategory.CurrentPage == CategoryMangerment.CurrentCategory.NumberPage - 1)

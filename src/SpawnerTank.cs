@@ -37,6 +37,10 @@ public class SpawnerTank : GARLAVIOTankBase
     /// Remaining count per level; a level is removed once its count reaches zero.
     /// </summary>
     List<int> lNumbersTankWithLevel = new List<int>() { 3, 3, 2, 2 };
+    /// <summary>
+    /// The level of each entry of lNumbersTankWithLevel, removed with it.
+    /// </summary>
+    List<int> lLevelsTank = new List<int>() { 0, 1, 2, 3 };
     System.Random rd = new System.Random();
     int sumEnemy, sumEff, numberTankEnemy, sumDestroyed;
 
@@ -128,10 +132,12 @@ public class SpawnerTank : GARLAVIOTankBase
         Enemy _enemyScript = _enemy.GetComponent(typeof(Enemy)) as Enemy;
 
         int rdLevelTank = rd.Next(0, lNumbersTankWithLevel.Count);
+        int levelTank = lLevelsTank[rdLevelTank];
         lNumbersTankWithLevel[rdLevelTank]--;
         if(lNumbersTankWithLevel[rdLevelTank] <= 0)
         {
             lNumbersTankWithLevel.RemoveAt(rdLevelTank);
+            lLevelsTank.RemoveAt(rdLevelTank);
         }
         // These spawn numbers become red tanks at level 4 and drop a power-up when destroyed,
         // unless killed by a bomb.
@@ -142,9 +148,7 @@ public class SpawnerTank : GARLAVIOTankBase
         }
         else
         {
-            // Uses the list position, so after a removal the level shifts to whichever entry now
-            // sits there.
-            _enemyScript.LevelNumber = rdLevelTank;
+            _enemyScript.LevelNumber = levelTank;
         }
        
         HurtCountHUD();

@@ -187,6 +187,10 @@ public class UiManager : MonoBehaviour
     private void OnDestroy()
     {
         GameData.Instate.PlayersEnemyKills.OnAdd -= PlayersEnemyKills_OnAdd;
+        GameData.Instate.OnArmorChangedEvent -= UpdateArmor;
+        GameData.Instate.OnBombChangedEvent -= UpdateBomb;
+        GameData.Instate.OnStrongChangedEvent -= UpdateStrong;
+        GameData.Instate.OnStunChangedEvent -= UpdateStun;
         GameData.Instate.VictoryChangeNotification -= Victory;
         GameData.Instate.GameOverChangeNotification -= GameOver;
         OptionSingleton.Instance.PauseGame -= Instance_PauseGame;

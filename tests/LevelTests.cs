@@ -72,6 +72,14 @@ public class LevelTests : GameTest
         Assert.Equal("Player", GameObject.Find("Player").tag);
         Assert.Null(GameObject.Find("BaseRock(Clone)"));
         Assert.NotNull(GameObject.Find("BaseBrick(Clone)"));
+        var byEnemy = (System.Action)Get(GameData.Instate, "StrongBaseByEnemyNotification");
+        byEnemy();
+        GameData.Instate.StrongBase();
+        WaitLong(10.5f);
+        GameData.Instate.StrongBase();
+        byEnemy();
+        WaitLong(10.5f);
+        Assert.Equal(1, Object.FindObjectsOfType<Transform>().Count(t => t.name == "BaseBrick(Clone)"));
         Assert.NotEmpty(Enemies);
         Hud.SetBomb();
         Wait(0.1f);
@@ -129,6 +137,9 @@ public class LevelTests : GameTest
         Wait(0.1f);
         Assert.NotSame(first, Hud);
         Assert.Equal("2", Text("HUD/Level"));
+        GameData.Instate.Bomb = 4;
+        Assert.Equal("X4", Text("HUD/Bomb"));
+        Assert.Equal("X0", first.txtCountItemBomb.text);
         Hud.GoHome();
         Wait(1.2f);
         Assert.Equal("HomeScreen", Scene);

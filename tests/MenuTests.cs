@@ -121,6 +121,7 @@ public class MenuTests : GameTest
 
         var pages = Find<MovementListPage>("Canvas/Mission");
         Assert.False(pages.btnPrevious.interactable);
+        GameObject.Find("Canvas/Mission/List").transform.localPosition = new Vector3(0, 100, 0);
         pages.ClickNext();
         Assert.True(pages.btnPrevious.interactable && pages.btnNext.interactable);
         Wait(0.6f);
@@ -128,6 +129,7 @@ public class MenuTests : GameTest
         Assert.False(pages.btnNext.interactable);
         Wait(0.6f);
         Assert.Equal(-2560, GameObject.Find("Canvas/Mission/List").transform.localPosition.x, 1);
+        Assert.Equal(GameObject.Find("Canvas/Mission/List/Page1").transform.position.y, GameObject.Find("Canvas/Mission/List/Page0").transform.position.y, 1);
         pages.ClickPrevious();
         pages.ClickPrevious();
         Assert.False(pages.btnPrevious.interactable);
@@ -287,6 +289,10 @@ public class MenuTests : GameTest
         PlayerPrefs2.SetBool("eea_deny", false);
         AdmobManager.Instance.ShowRewardVideo();
         Assert.Empty(RewardBasedVideoAd.Instance.request.Extras);
+
+        RewardBasedVideoAd.Instance.loaded = false; // a load that failed
+        Find<FreeCoin>("Canvas/FreeCoin").ClickToWatch();
+        Assert.True(AdmobManager.Instance.IsRewardLoaded());
     }
 
     static void WaitForRequest()

@@ -36,7 +36,7 @@ namespace GoogleMobileAds.Api
     {
         internal static RewardBasedVideoAd instance;
         internal AdRequest request;
-        private bool loaded;
+        internal bool loaded;
 
         public static RewardBasedVideoAd Instance { get { return instance ?? (instance = new RewardBasedVideoAd()); } }
 

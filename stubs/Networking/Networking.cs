@@ -97,16 +97,24 @@ namespace UnityEngine.Networking
 namespace UnityEngine.Experimental.Networking
 {
     /// <summary>A real HTTP GET through HttpClient, which follows http_proxy.</summary>
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private readonly string url;
         private Request operation;
+        private System.Net.Http.HttpClient client;
 
         private UnityWebRequest(string url) { this.url = url; }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri); }
 
-        public AsyncOperation Send() { return operation = new Request(new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(10) }.GetStringAsync(url)); }
+        public AsyncOperation Send()
+        {
+            client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+            return operation = new Request(client.GetStringAsync(url));
+        }
+
+        /// <summary>Releases the request's HttpClient.</summary>
+        public void Dispose() { client?.Dispose(); }
 
         public bool isError { get { return operation.task.IsFaulted || operation.task.IsCanceled; } }
 
