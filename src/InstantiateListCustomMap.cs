@@ -39,7 +39,7 @@ public class InstantiateListCustomMap : MonoBehaviour {
 		
 		for(int i = 0 ; i < numberMap ; i ++)
 		{
-			GameObject temp = (GameObject)Instantiate(PrefabsCustomMap);
+			GameObject temp = Instantiate(PrefabsCustomMap);
 			temp.GetComponent<IdSelectMap>().IdPopup = ListCusomMap.ListCustomMap[i];
 			temp.transform.parent = Parent.transform;
 			temp.transform.name = "Map " + (i + 1);

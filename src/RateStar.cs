@@ -43,7 +43,7 @@ public class RateStar : MonoBehaviour
 	{
 		// Once rated, the prompt is never shown again.
 		PlayerPrefs.SetInt("IsRated",1);
-		RateButton rateBtn = FindObjectOfType<RateButton>() as RateButton;
+		RateButton rateBtn = FindObjectOfType<RateButton>();
 		rateBtn.OnClicked();
 		manageAnim.OnClickButton(transform.GetComponent<Animator>());
 	}

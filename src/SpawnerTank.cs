@@ -47,9 +47,9 @@ public class SpawnerTank : GARLAVIOTankBase
     void Start()
     {
         LoadingScene.instance.callBackOpenLoading += StartSpawn;
-        effectSpawn.Add(Instantiate(FX.gameObject, spawnPoints[0].position, Quaternion.identity) as GameObject);
-        effectSpawn.Add(Instantiate(FX.gameObject, spawnPoints[1].position, Quaternion.identity) as GameObject);
-        effectSpawn.Add(Instantiate(FX.gameObject, spawnPoints[2].position, Quaternion.identity) as GameObject);
+        effectSpawn.Add(Instantiate(FX.gameObject, spawnPoints[0].position, Quaternion.identity));
+        effectSpawn.Add(Instantiate(FX.gameObject, spawnPoints[1].position, Quaternion.identity));
+        effectSpawn.Add(Instantiate(FX.gameObject, spawnPoints[2].position, Quaternion.identity));
     }
 
     void StartSpawn() 
@@ -64,7 +64,7 @@ public class SpawnerTank : GARLAVIOTankBase
         { 
             index = i;
             // One HUD icon per enemy; PointHuD needs at least numberTankEnemy entries.
-            TankArray[index] = Instantiate(Prefab, PointHuD[index].transform.position, Quaternion.identity) as GameObject;
+            TankArray[index] = Instantiate(Prefab, PointHuD[index].transform.position, Quaternion.identity);
         }           
 
         WaittingForSpawn();
@@ -126,7 +126,7 @@ public class SpawnerTank : GARLAVIOTankBase
         int type = lNumbersTankWithType[rdTank];
         lNumbersTankWithType.RemoveAt(rdTank);
         // Rotated 180 degrees so the tank faces down on entry.
-        GameObject _enemy = Instantiate(enemy[type].gameObject, _position, Quaternion.Euler(0.0f, 0.0f, 180.0f)) as GameObject;
+        GameObject _enemy = Instantiate(enemy[type].gameObject, _position, Quaternion.Euler(0.0f, 0.0f, 180.0f));
         NetworkServer.Spawn(_enemy);
        
         Enemy _enemyScript = _enemy.GetComponent(typeof(Enemy)) as Enemy;

@@ -317,7 +317,7 @@ public class UiManager : MonoBehaviour
         StartCoroutine(MovePopup(PopupVictory));
         // Unlock keys use nameLevel + 2 and star keys use nameLevel + 1. For nameLevel 4 this
         // writes LevelUnlock6 and NumberStar5.
-        PlayerPrefs.SetInt("LevelUnlock" + (LoadScene.nameLevel + 2), (int)1);
+        PlayerPrefs.SetInt("LevelUnlock" + (LoadScene.nameLevel + 2), 1);
         // Stars by seconds left: 100 or more gives 3, 50–99 gives 2, 20–49 gives 1, and under 20
         // gives 0.
         if (secondTime >= 100)
