@@ -106,7 +106,7 @@ public class MultiplayerCanvasUI : MultiplayerUI {
 		objDisconnect.SetActive(false);
 	}
 	IEnumerator WaitToBackMenu(){
-		// Waits 0.4 s, presumably for the button animation, before leaving for the menu.
+		// Waits 0.4 s before leaving for the menu.
 		yield return new WaitForSeconds(.4f);
 		BackToMenu();
 		

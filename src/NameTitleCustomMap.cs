@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 public class NameTitleCustomMap : MonoBehaviour {
 
-	/// <summary>
-	/// Written nowhere in this file.
-	/// </summary>
 	private static int numberMapDelete = 1;
 
 	// Use this for initialization

@@ -15,7 +15,7 @@ namespace GameUI.SelectLevel
 		private List<Category> category = new List<Category>();
 
 		/// <summary>
-		/// No code shown assigns this, so pages get a blank default Category.
+		/// Nothing assigns this, so pages get a blank default Category.
 		/// </summary>
 		private Category currentCategory = new Category();
 
