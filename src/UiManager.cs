@@ -349,10 +349,6 @@ public class UiManager : MonoBehaviour
             + GameData.Instate.PlayersEnemyKills[0].numbersEnemyType_2 * 2
             + GameData.Instate.PlayersEnemyKills[0].numbersEnemyType_3 * 3
             + GameData.Instate.PlayersEnemyKills[0].numbersEnemyType_4 * 4;
-        List<Vector3> _position = new List<Vector3>()
-        {
-            new Vector3(0,0,0),new Vector3(2,0,0)
-        };
         // Both panels slide in after 1.5 s and take 1 s. When the UI panel arrives, control input
         // is disabled and the scores are shown.
         popup.transform.DOMove(EndPosPopup, 1f).SetDelay(1.5f);
